@@ -1,0 +1,8 @@
+namespace TimServerSDK.Core.Enums
+{
+    public enum TimServerFriendAddType
+    {
+        Add_Type_Single,
+        Add_Type_Both,
+    }
+}
