@@ -28,7 +28,7 @@ namespace TimServerSDK.Core
             string usersig = new tencentyun.TLSSigAPIv2(sdkappid, secretKey).GenSig(identifier, 15552000);
 
             int random = new Random().Next(0);
-            string url = "https://console.tim.qq.com";
+            string url = options.Url;
             var restClient = new RestClient($"{url}/v4/{servicename}/{command}?sdkappid={sdkappid}&identifier={identifier}&usersig={usersig}&random={random}&contenttype=json");
             var restRequest = new RestRequest();
             restRequest.AddHeader("Content-Type", "application/json");

@@ -8,6 +8,7 @@ namespace TimServerSDK.Core
         public int AppId { get; set; }
         public string AppSecret { get; set; }
         public string Identifier { get; set; }
+        public string Url { get; set; } = "https://console.tim.qq.com";//接口地址
     }
 
     public class TimServerOptionsFun : ITimServerOptionsFun
