@@ -2,8 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 
-using System.Text.Json.Serialization;
-using Newtonsoft.Json.Converters;
 using TimServerSDK.Core;
 using TimServerSDK.Core.Enums;
 using TimServerSDK.Groups.Dtos;

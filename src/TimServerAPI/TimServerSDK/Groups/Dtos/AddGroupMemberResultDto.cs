@@ -1,6 +1,4 @@
 using TimServerSDK.Core;
-using System.Text.Json.Serialization;
-using Newtonsoft.Json.Converters;
 using TimServerSDK.Core.Enums;
 
 
